@@ -166,7 +166,7 @@ namespace Prilenex
                     Monitor.Enter(pb);
                     pb.Value = pb.Value + osize;
                     Monitor.Exit(pb);
-                    percent = ((int)((long)intByte * 100 / totalBytes)).ToString();
+                    percent = ((int)((long)intByte * 100 / totalBytes)).ToString() + "%";
                     downLoadFileprocess(name, percent);
                     osize = st.Read(by, 0, (int)by.Length);
 
