@@ -150,7 +150,7 @@ namespace Prilenex
                 {
                     File.Delete(savepath);
                 }
-                int totalBytes = int.Parse(myrp.ContentLength.ToString());
+                int totalBytes = (int)Math.Max(myrp.ContentLength, 0); //分块传输时长度未知(-1)，按已收字节计
                 pb.Maximum = pb.Maximum + totalBytes;
                 pb.Minimum = 0;
 
@@ -163,6 +163,11 @@ namespace Prilenex
                 {
                     so.Write(by, 0, osize);
                     intByte = (int)(intByte + osize);
+                    if (totalBytes < intByte)
+                    {
+                        totalBytes = intByte;
+                        pb.Maximum = totalBytes + 1;
+                    }
                     Monitor.Enter(pb);
                     pb.Value = pb.Value + osize;
                     Monitor.Exit(pb);
@@ -170,6 +175,10 @@ namespace Prilenex
                     downLoadFileprocess(name, percent);
                     osize = st.Read(by, 0, (int)by.Length);
 
+                }
+                if (intByte < totalBytes) //连接中途断开，文件不完整
+                {
+                    throw new IOException();
                 }
                 downLoadFileprocess(name, "100%");
                 pb.Value = totalBytes;
@@ -199,6 +208,9 @@ namespace Prilenex
                 {
                     Myrq.Abort();
                 }
+                so?.Close();
+                st?.Close();
+                myrp?.Close();
                 so = null;
                 st = null;
                 myrp = null;

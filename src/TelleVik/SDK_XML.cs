@@ -31,9 +31,9 @@ namespace TelleVik
             {
                 Directory.CreateDirectory(pathxml);
             }
-            if (File.Exists(XMLFileName))
+            if (File.Exists(Path.Combine(pathxml, XMLFileName)))
             {
-                File.Delete(XMLFileName);
+                File.Delete(Path.Combine(pathxml, XMLFileName));
             }
         }
         /// <summary>
@@ -109,7 +109,7 @@ namespace TelleVik
         /// </summary>
         private XmlNode GetXmlElement(string AttributeStr)
         {
-            string nodeString = string.Format("List/SDK/SDK_NAME[@name='{0}']", AttributeStr);
+            string nodeString = string.Format(AttributeStr.Contains("'") ? "List/SDK/SDK_NAME[@name=\"{0}\"]" : "List/SDK/SDK_NAME[@name='{0}']", AttributeStr);
             XmlNode node = XMLD.SelectSingleNode(nodeString);
             return node;
         }

@@ -16,7 +16,7 @@ using Xunit;
 namespace CallaBex.Tests
 {
     /// <summary>
-    /// 测试用的静态HTTP服务，只监听 127.0.0.1，没有的文件回 404
+    /// 测试用的静态HTTP服务，只监听 127.0.0.1，没有的文件回 404；chunked 开头的不给长度，cut 开头的只传一半就断开
     /// </summary>
     class Server : IDisposable
     {
@@ -43,10 +43,19 @@ namespace CallaBex.Tests
                 {
                     HttpListenerContext context = listener.GetContext();
                     byte[] data;
-                    if (Files.TryGetValue(context.Request.Url.AbsolutePath.TrimStart('/'), out data))
+                    string file = context.Request.Url.AbsolutePath.TrimStart('/');
+                    if (Files.TryGetValue(file, out data))
                     {
-                        context.Response.ContentLength64 = data.Length;
+                        if (!file.StartsWith("chunked"))
+                        {
+                            context.Response.ContentLength64 = data.Length * (file.StartsWith("cut") ? 2 : 1);
+                        }
                         context.Response.OutputStream.Write(data, 0, data.Length);
+                        if (file.StartsWith("cut"))
+                        {
+                            context.Response.Abort();
+                            continue;
+                        }
                     }
                     else
                     {
@@ -104,17 +113,27 @@ namespace CallaBex.Tests
                 byte[] data = new byte[50000];
                 new Random(1).NextBytes(data);
                 server.Files["a.zip"] = data;
+                server.Files["chunked.zip"] = data;
+                server.Files["cut.zip"] = data;
                 string path = Server.NewFolder();
                 List<string> events = new List<string>();
 
-                Assert.True(Subscribed(server.Url + "a.zip", events).DownloadFile(path, new ProgressBar(), "a"));
-                Assert.Equal(data, File.ReadAllBytes(path));
-                Assert.All(events.Where(e => e.StartsWith("process")), e => Assert.EndsWith("%", e));
-                Assert.Equal(new[] { "process a 100%", "success a" }, events.Skip(events.Count - 2));
+                foreach (string file in new[] { "a.zip", "chunked.zip" })
+                {
+                    events.Clear();
+                    Assert.True(Subscribed(server.Url + file, events).DownloadFile(path, new ProgressBar(), "a"));
+                    Assert.Equal(data, File.ReadAllBytes(path));
+                    Assert.All(events.Where(e => e.StartsWith("process")), e => Assert.EndsWith("%", e));
+                    Assert.Equal(new[] { "process a 100%", "success a" }, events.Skip(events.Count - 2));
+                }
 
-                events.Clear();
-                Assert.False(Subscribed(server.Url + "missing.zip", events).DownloadFile(path + "b", new ProgressBar(), "b"));
-                Assert.Equal(new[] { "fail b" }, events);
+                foreach (string file in new[] { "missing.zip", "cut.zip" })
+                {
+                    events.Clear();
+                    Assert.False(Subscribed(server.Url + file, events).DownloadFile(path, new ProgressBar(), "b"));
+                    Assert.Equal(new[] { "fail b" }, events.Where(e => !e.StartsWith("process")));
+                    File.OpenWrite(path).Dispose(); // 失败后文件已释放
+                }
             }
         }
 
