@@ -42,15 +42,15 @@ namespace TelleVik
         public void CreateXMLbase()
         {
             XMLD.RemoveAll();
-            XmlElement company = XMLD.CreateElement("List");
+            XmlElement list = XMLD.CreateElement("List");
             XmlNode node = XMLD.CreateXmlDeclaration("1.0", "utf-8", null);
             XMLD.AppendChild(node);
-            company.AppendChild(XMLD.CreateElement("Ver"));
-            company.AppendChild(XMLD.CreateElement("update_memo"));
-            company.AppendChild(XMLD.CreateElement("SDK"));
-            XMLD.AppendChild(company);
+            list.AppendChild(XMLD.CreateElement("Ver"));
+            list.AppendChild(XMLD.CreateElement("update_memo"));
+            list.AppendChild(XMLD.CreateElement("SDK"));
+            XMLD.AppendChild(list);
             XMLD.GetElementsByTagName("Ver")[0].InnerText = "1.0";
-            company = null;
+            list = null;
         }
 
         /// <summary>
@@ -58,16 +58,16 @@ namespace TelleVik
         /// </summary>
         public void Add_sdkname(string sdkname, int download)
         {
-            XmlNode soft = XMLD.GetElementsByTagName("SDK")[0];
-            XmlElement teacher = XMLD.CreateElement("SDK_NAME"); // 创建一个结点
-            soft.AppendChild(teacher); // 添加element结点到该soft结点下
-            teacher.SetAttribute("name", sdkname);
-            teacher.SetAttribute("download", download.ToString());
-            teacher.AppendChild(XMLD.CreateElement("URL"));
-            teacher.AppendChild(XMLD.CreateElement("VER"));
-            teacher.AppendChild(XMLD.CreateElement("DATE"));
-            teacher = null;
-            soft = null;
+            XmlNode sdk = XMLD.GetElementsByTagName("SDK")[0];
+            XmlElement sdkElement = XMLD.CreateElement("SDK_NAME"); // 创建一个结点
+            sdk.AppendChild(sdkElement); // 添加element结点到该SDK结点下
+            sdkElement.SetAttribute("name", sdkname);
+            sdkElement.SetAttribute("download", download.ToString());
+            sdkElement.AppendChild(XMLD.CreateElement("URL"));
+            sdkElement.AppendChild(XMLD.CreateElement("VER"));
+            sdkElement.AppendChild(XMLD.CreateElement("DATE"));
+            sdkElement = null;
+            sdk = null;
         }
 
         public List<XMlstruct> GetSDKNodes()
