@@ -157,12 +157,12 @@ namespace Prilenex
                 so = new FileStream(savepath, FileMode.Create, FileAccess.Write);
                 byte[] by = new byte[1024 * 10];
 
-                int osize = st.Read(by, 0, (int)by.Length);
+                int osize = st.Read(by, 0, by.Length);
 
                 while (osize > 0)
                 {
                     so.Write(by, 0, osize);
-                    intByte = (int)(intByte + osize);
+                    intByte = intByte + osize;
                     if (totalBytes < intByte)
                     {
                         totalBytes = intByte;
@@ -173,7 +173,7 @@ namespace Prilenex
                     Monitor.Exit(pb);
                     percent = ((int)((long)intByte * 100 / totalBytes)).ToString() + "%";
                     downLoadFileprocess(name, percent);
-                    osize = st.Read(by, 0, (int)by.Length);
+                    osize = st.Read(by, 0, by.Length);
 
                 }
                 if (intByte < totalBytes) //连接中途断开，文件不完整
