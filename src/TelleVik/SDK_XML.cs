@@ -73,8 +73,7 @@ namespace TelleVik
         public List<XMlstruct> GetSDKNodes()
         {
             List<XMlstruct> strList = new List<XMlstruct>();
-            XMlstruct xmlstruct;
-            xmlstruct = new XMlstruct();
+            XMlstruct xmlstruct = new XMlstruct();
             XmlNodeList nodeList = XMLD.SelectNodes("List/SDK/SDK_NAME");
             foreach (System.Xml.XmlNode node in nodeList)
             {
@@ -110,8 +109,7 @@ namespace TelleVik
         private XmlNode GetXmlElement(string AttributeStr)
         {
             string nodeString = string.Format(AttributeStr.Contains("'") ? "List/SDK/SDK_NAME[@name=\"{0}\"]" : "List/SDK/SDK_NAME[@name='{0}']", AttributeStr);
-            XmlNode node = XMLD.SelectSingleNode(nodeString);
-            return node;
+            return XMLD.SelectSingleNode(nodeString);
         }
 
 
